@@ -1,0 +1,47 @@
+using apiSmartLanvetia.Models.EF;
+using apiSmartLanvetia.Models.SP;
+using apiSmartLanvetia.Models.BLL;
+using System;
+using System.Web;
+using System.Data.SqlClient;
+
+namespace apiSmartLanvetia.Models.BLL
+{
+    public class BLLPC_DETAILS
+    {
+        #region variables 
+        private SPClientPc _SPClientPc;
+        #endregion
+
+        #region Property
+        public long? RESERVED_1 { get; set; }
+
+        public string UPDATED_BY { get; set; }
+        public string PC_LOGIN_NAME { get; set; }
+        public string CLIENT_PCNAME { get; set; }
+        public string OS_TYPE { get; set; }
+        public string OS_PLATFORM { get; set; }
+        public Nullable<System.DateTime> UPDATED_DATE { get; set; }
+        #endregion
+        public int AddClientPCUsage()
+        {
+            int result = 0;
+            try
+            {
+                _SPClientPc = new SPClientPc();
+
+            }
+            catch (Exception ex)
+            {
+                result = -1;
+                CommonClass.CreateErrorLog(AppDomain.CurrentDomain.RelativeSearchPath.Substring(0, AppDomain.CurrentDomain.RelativeSearchPath.LastIndexOf("\\") + 1), ex.Message.ToString() + ",     Method:" + System.Reflection.MethodBase.GetCurrentMethod().Name, this.GetType().ToString());
+                throw ex;
+            }
+            finally
+            {
+                _SPClientPc = null;
+            }
+            return result;
+        }
+    }
+}
