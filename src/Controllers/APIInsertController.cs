@@ -16,7 +16,7 @@ namespace apiSmartLanvetia.Controllers
         private BLLClientPc _BLLClientPc = new BLLClientPc();
         private BLLReseptionDesck _BLLReseptionDesck = new BLLReseptionDesck();
         private BLLQueuedetails _BLLQueuedetails = new BLLQueuedetails();
-        private BLLCaptureLog _BLLCaptureLog = new BLLCaptureLog();
+        private BLLMediaLogs _BLLCaptureLog = new BLLMediaLogs();
         System.Web.Script.Serialization.JavaScriptSerializer serializer = new System.Web.Script.Serialization.JavaScriptSerializer();
         #endregion 
         

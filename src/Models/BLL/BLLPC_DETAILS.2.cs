@@ -7,7 +7,7 @@ using System.Data.SqlClient;
 
 namespace apiSmartLanvetia.Models.BLL
 {
-    public class BLLPC_DETAILS
+    public partial class BLLPC_DETAILS
     {
         #region variables 
         private SPClientPc _SPClientPc;
@@ -23,25 +23,5 @@ namespace apiSmartLanvetia.Models.BLL
         public string OS_PLATFORM { get; set; }
         public Nullable<System.DateTime> UPDATED_DATE { get; set; }
         #endregion
-        public int AddClientPCUsage()
-        {
-            int result = 0;
-            try
-            {
-                _SPClientPc = new SPClientPc();
-
-            }
-            catch (Exception ex)
-            {
-                result = -1;
-                CommonClass.CreateErrorLog(AppDomain.CurrentDomain.RelativeSearchPath.Substring(0, AppDomain.CurrentDomain.RelativeSearchPath.LastIndexOf("\\") + 1), ex.Message.ToString() + ",     Method:" + System.Reflection.MethodBase.GetCurrentMethod().Name, this.GetType().ToString());
-                throw ex;
-            }
-            finally
-            {
-                _SPClientPc = null;
-            }
-            return result;
-        }
     }
 }

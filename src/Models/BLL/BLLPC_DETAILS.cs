@@ -7,7 +7,7 @@ using System.Data.Entity.Migrations;
 
 namespace apiSmartLanvetia.Models.BLL
 {
-    public class BLLPC_DETAILS : PerformanceTracker
+    public partial class BLLPC_DETAILS : PerformanceTracker
     {
         /// <summary>
         /// Returns the last SaveChanges count, 0 when no row was written, or -999 when any step

@@ -1,0 +1,1 @@
+<%@ Application Inherits="apiSmartLanvetia.WebApiApplication" Language="C#" %>

@@ -1,0 +1,6 @@
+namespace apiSmartLanvetia.Models.SP
+{
+    public class sPClientQueue
+    {
+    }
+}
