@@ -90,6 +90,7 @@ namespace EF6Npgsql
                     var limit = (DbLimitExpression)expression;
                     return "SELECT * FROM (" + Select(limit.Argument) + ") AS " + Quote("L" + aliases++) + " LIMIT " + Scalar(limit.Limit);
                 case DbExpressionKind.NewInstance:
+                    // The single-row table that a scalar query such as Any() selects from.
                     return "SELECT 1 AS " + Quote("X");
                 default:
                     throw new NotSupportedException(expression.ExpressionKind.ToString());
