@@ -9,10 +9,6 @@ namespace apiSmartLanvetia.Models.BLL
 {
     public partial class BLLPC_DETAILS
     {
-        #region variables 
-        private SPClientPc _SPClientPc;
-        #endregion
-
         #region Property
         public long? RESERVED_1 { get; set; }
 
