@@ -35,7 +35,7 @@ namespace apiSmartLanvetia
                     strPath = strPath + @"\";
                 StringBuilder strErrMesg = new StringBuilder();
                 strErrMesg.Append("[");
-                strErrMesg.Append(string.Format("{0:dd/MM/yyyy}", DateTime.Now.ToShortDateString()));
+                strErrMesg.Append(string.Format("{0:dd/MM/yyyy}", DateTime.Now));
                 strErrMesg.Append(" - ");
                 strErrMesg.Append(string.Format("{0:HH:mm:ss}", DateTime.Now));
                 strErrMesg.Append("] ");
@@ -199,7 +199,7 @@ namespace apiSmartLanvetia
             _ftpurl =  objSettings.FTP_PATH;
            
             var now = DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + DateTime.Now.Day.ToString() + DateTime.Now.Hour.ToString()
-          + DateTime.Now.Second.ToString() + DateTime.Now.Millisecond.ToString();
+          + DateTime.Now.Minute.ToString() + DateTime.Now.Second.ToString() + DateTime.Now.Millisecond.ToString();
             fileType = fileType == "" ? "png" : fileType;
             var fname = now.ToString() + "_" + strfilename + "." + fileType;
 
@@ -216,9 +216,10 @@ namespace apiSmartLanvetia
                 using (MemoryStream ms = new MemoryStream(Convert.FromBase64String(base64)))
                 {
                     using (Bitmap Srcbitmap = new Bitmap(ms))
+                    using (MemoryStream imageStream = new MemoryStream())
                     {
-                        Srcbitmap.Save(ms, Srcbitmap.RawFormat);
-                        imageBytes = ms.ToArray();
+                        Srcbitmap.Save(imageStream, Srcbitmap.RawFormat);
+                        imageBytes = imageStream.ToArray();
                     }
                 }
                 if (_ftp.Upload(new MemoryStream(imageBytes), fname) == 1)
@@ -252,7 +253,7 @@ namespace apiSmartLanvetia
                 var todaydate = DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + DateTime.Now.Day.ToString();
                 _fpath = System.Configuration.ConfigurationManager.AppSettings["cpImg_location"].ToString();
                 var now = DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + DateTime.Now.Day.ToString() + DateTime.Now.Hour.ToString()
-               + DateTime.Now.Second.ToString() + DateTime.Now.Millisecond.ToString();
+               + DateTime.Now.Minute.ToString() + DateTime.Now.Second.ToString() + DateTime.Now.Millisecond.ToString();
                 fileType = fileType == "" ? "png" : fileType;
 
                 _fname= now.ToString() + "_" + strfilename + "." + fileType;

@@ -24,14 +24,11 @@ internal class FTPHelper
             stream.Read(fileContents, 0, fileContents.Length);
             stream.Close();
 
-            Stream requestStream = request.GetRequestStream();
-            requestStream.Write(fileContents, 0, fileContents.Length);
-            requestStream.Close();
-            FtpWebResponse response = (FtpWebResponse)request.GetResponse();
+            using (Stream requestStream = request.GetRequestStream())
+                requestStream.Write(fileContents, 0, fileContents.Length);
+            using (FtpWebResponse response = (FtpWebResponse)request.GetResponse())
+                Console.WriteLine("Upload File Complete, status {0}", response.StatusDescription);
 
-            Console.WriteLine("Upload File Complete, status {0}", response.StatusDescription);
-
-            response.Close();
             return 1;
         }
         catch (Exception ex)
@@ -115,8 +112,7 @@ internal class FTPHelper
                     catch (WebException ex)
                     {
                         FtpWebResponse response = (FtpWebResponse)ex.Response;
-                        if (response.StatusCode ==
-                            FtpStatusCode.ActionNotTakenFileUnavailable)
+                        if (response != null)
                         {
 
                             response.Close();
@@ -133,7 +129,7 @@ internal class FTPHelper
 
             return false;
         }
-        return false;
+        return true;
     }
 
 

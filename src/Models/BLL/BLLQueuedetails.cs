@@ -19,9 +19,10 @@ namespace apiSmartLanvetia.Models.BLL
         public string InsertQueueDetails()
         {
             string result = "";
+            lanvetia_dbEntities _ctx = null;
             try
             {
-                lanvetia_dbEntities _ctx = new lanvetia_dbEntities();
+                _ctx = new lanvetia_dbEntities();
                 TR_QUEUE_MASTER _queue = new TR_QUEUE_MASTER();
                 _queue.XMLRefrence=XMLRefrence;
                 _queue.SECURITYCODE=SECURITYCODE;
@@ -59,6 +60,7 @@ namespace apiSmartLanvetia.Models.BLL
             finally
             {
                 _SPQueue = null;
+                _ctx?.Dispose();
             }
 
             return result;
