@@ -1,9 +1,4 @@
-using apiSmartLanvetia.Models.EF;
-using apiSmartLanvetia.Models.SP;
-using apiSmartLanvetia.Models.BLL;
 using System;
-using System.Web;
-using System.Data.SqlClient;
 
 namespace apiSmartLanvetia.Models.BLL
 {
