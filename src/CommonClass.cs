@@ -190,7 +190,7 @@ namespace apiSmartLanvetia
 
         public static string SaveImageToFTP(string base64,string fileType,string strfilename,string pcname)
         {
-            PROC_SM_GET_ALL_SETTINGS_Result objSettings = new BLLAppsettings { clientpcname= pcname }.GetAllSetttings();
+            PROC_SM_GET_ALL_SETTINGS_Result objSettings = new BLLAppsettings { clientpcname= pcname }.GetAllSettings();
 
             string _fname = "";
             string _ftpurl = "";

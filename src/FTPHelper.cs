@@ -69,8 +69,8 @@ internal class FTPHelper
                 request.UseBinary = true;
                 request.Credentials = new NetworkCredential(login, password);
                 FtpWebResponse response = (FtpWebResponse)request.GetResponse();
-                Stream reponseStream = response.GetResponseStream();
-                reponseStream.Close();
+                Stream responseStream = response.GetResponseStream();
+                responseStream.Close();
                 response.Close();
             }
             catch (Exception) // directory already exist I know that is weak but there is no way to check if a folder exist on ftp...

@@ -108,7 +108,7 @@ namespace apiSmartLanvetia.Controllers
             if (CommonClass.ValidateHeader(Request.Headers))
             {
                 clientname.clientpcname = CommonClass.Decrypt(clientname.clientpcname);
-                string result = clientname.UpateChecksum();
+                string result = clientname.UpdateChecksum();
                 string json = serializer.Serialize(result);
                 json = CommonClass.Encrypt(json);
                 if (Convert.ToInt32(result) > 0)
@@ -186,7 +186,7 @@ namespace apiSmartLanvetia.Controllers
                 BLLMediaLogs objlog = new BLLMediaLogs();
                   string json1 ="";
                   objlog._logs = listcaptlog;
-                  string result = objlog.insrtBulkLogs();
+                  string result = objlog.insertBulkLogs();
                       json1 = serializer.Serialize(objlog.resultlist);
                   json1 = CommonClass.Encrypt(json1);
                       if (Convert.ToInt32(result) > 0)

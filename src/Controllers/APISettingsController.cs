@@ -35,7 +35,7 @@ namespace apiSmartLanvetia.Controllers
                 {
                     _BLLAppsettings.clientpcname = CommonClass.Decrypt(clientname.clientpcname);
 
-                    var result = _BLLAppsettings.GetAllSetttings();
+                    var result = _BLLAppsettings.GetAllSettings();
                     if (result != null && !string.IsNullOrEmpty(result.FTP_PASSWORD))
                     {
                         try

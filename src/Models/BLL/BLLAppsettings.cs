@@ -10,7 +10,7 @@ namespace apiSmartLanvetia.Models.BLL
         #endregion
 
         /// <summary>That PC's settings, or null when it has none.</summary>
-        public PROC_SM_GET_ALL_SETTINGS_Result GetAllSetttings()
+        public PROC_SM_GET_ALL_SETTINGS_Result GetAllSettings()
         {
             using (lanvetia_dbEntities context = new lanvetia_dbEntities())
             {
@@ -20,7 +20,7 @@ namespace apiSmartLanvetia.Models.BLL
 
         public int isftpuploadready()
         {
-            return GetAllSetttings()?.IS_FTP ?? 0;
+            return GetAllSettings()?.IS_FTP ?? 0;
         }
     }
 }

@@ -8,7 +8,7 @@ namespace apiSmartLanvetia.Models.BLL
     public class BLLMediaLogs
     {
         public List<BLLMediaLogs> _logs;
-        /// <summary>The ids of the rows that insrtBulkLogs wrote.</summary>
+        /// <summary>The ids of the rows that insertBulkLogs wrote.</summary>
         public List<long> resultlist;
 
         #region Property
@@ -17,7 +17,7 @@ namespace apiSmartLanvetia.Models.BLL
         public string FILE_NAME { get; set; }
         #endregion
 
-        public string insrtBulkLogs()
+        public string insertBulkLogs()
         {
             using (lanvetia_dbEntities context = new lanvetia_dbEntities())
             {

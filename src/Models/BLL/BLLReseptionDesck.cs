@@ -44,7 +44,7 @@ namespace apiSmartLanvetia.Models.BLL
         public string LAST_UPDAT_BY { get; set; }
         #endregion
 
-        public string UpateChecksum()
+        public string UpdateChecksum()
         {
             string result = "";
             try
