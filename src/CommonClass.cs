@@ -66,7 +66,7 @@ namespace apiSmartLanvetia
 
         public static bool ValidateHeader(HttpRequestHeaders headers)
         {
-            string string_password = "";
+            string str_password = "";
             string str_username = "";
             if (headers.Contains("username"))
             {
@@ -74,15 +74,15 @@ namespace apiSmartLanvetia
             }
             if (headers.Contains("password"))
             {
-                string_password = headers.GetValues("password").First();
+                str_password = headers.GetValues("password").First();
             }
             
-            if (!string.IsNullOrEmpty(str_username) && !string.IsNullOrEmpty(string_password))
+            if (!string.IsNullOrEmpty(str_username) && !string.IsNullOrEmpty(str_password))
             {
                 try
                 {
                     Decrypt(ref str_username);
-                    Decrypt(ref string_password);
+                    Decrypt(ref str_password);
                 }
                 catch (Exception ex)
                 {
@@ -91,7 +91,7 @@ namespace apiSmartLanvetia
                 }
             }
             
-            if (str_username == "API_USERNAME_PLACEHOLDER" && string_password == "API_PASSWORD_PLACEHOLDER")
+            if (str_username == "API_USERNAME_PLACEHOLDER" && str_password == "API_PASSWORD_PLACEHOLDER")
             {
                 return true;
             }

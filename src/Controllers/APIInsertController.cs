@@ -16,32 +16,32 @@ namespace apiSmartLanvetia.Controllers
         private BLLClientPc _BLLClientPc = new BLLClientPc();
         private BLLReseptionDesck _BLLReseptionDesck = new BLLReseptionDesck();
         private BLLQueuedetails _BLLQueuedetails = new BLLQueuedetails();
-        private BLLMediaLogs _BLLCaptureLog = new BLLMediaLogs();
+        private BLLMediaLogs _BLLMediaLogs = new BLLMediaLogs();
         System.Web.Script.Serialization.JavaScriptSerializer serializer = new System.Web.Script.Serialization.JavaScriptSerializer();
         #endregion 
         
         #region METHODS
         [Route("AddClientPC")]
-        public IHttpActionResult Postaddclientpc([FromBody]BLLClientPc clientname)
+        public IHttpActionResult Postaddclientpc([FromBody]BLLClientPc clientpc)
         {
             try
             {
                 if (CommonClass.ValidateHeader(Request.Headers))
                 {
-                    clientname.clientpcname = CommonClass.Decrypt(clientname.clientpcname);
-                    clientname.AUDIO_DEVICE = CommonClass.Decrypt(clientname.AUDIO_DEVICE);
-                    clientname.VIDEO_DEVICE = CommonClass.Decrypt(clientname.VIDEO_DEVICE);
-                    clientname.DB_STATUS = CommonClass.Decrypt(clientname.DB_STATUS);
-                    clientname.WIDTH = string.IsNullOrEmpty(clientname.WIDTH)?"":CommonClass.Decrypt(clientname.WIDTH);
-                    clientname.HEIGHT = string.IsNullOrEmpty(clientname.HEIGHT) ? "" : CommonClass.Decrypt(clientname.HEIGHT);
-                    clientname.EXE_PATH = string.IsNullOrEmpty(clientname.EXE_PATH) ? "" : CommonClass.Decrypt(clientname.EXE_PATH);
-                    _BLLClientPc.clientpcname = clientname.clientpcname;
-                    _BLLClientPc.DB_STATUS = clientname.DB_STATUS;
-                    _BLLClientPc.HEIGHT =clientname.HEIGHT;
-                    _BLLClientPc.WIDTH = clientname.WIDTH;
-                    _BLLClientPc.EXE_PATH = clientname.EXE_PATH;
-                    _BLLClientPc.AUDIO_DEVICE=clientname.AUDIO_DEVICE;
-                    _BLLClientPc.VIDEO_DEVICE = clientname.VIDEO_DEVICE;
+                    clientpc.clientpcname = CommonClass.Decrypt(clientpc.clientpcname);
+                    clientpc.AUDIO_DEVICE = CommonClass.Decrypt(clientpc.AUDIO_DEVICE);
+                    clientpc.VIDEO_DEVICE = CommonClass.Decrypt(clientpc.VIDEO_DEVICE);
+                    clientpc.DB_STATUS = CommonClass.Decrypt(clientpc.DB_STATUS);
+                    clientpc.WIDTH = string.IsNullOrEmpty(clientpc.WIDTH)?"":CommonClass.Decrypt(clientpc.WIDTH);
+                    clientpc.HEIGHT = string.IsNullOrEmpty(clientpc.HEIGHT) ? "" : CommonClass.Decrypt(clientpc.HEIGHT);
+                    clientpc.EXE_PATH = string.IsNullOrEmpty(clientpc.EXE_PATH) ? "" : CommonClass.Decrypt(clientpc.EXE_PATH);
+                    _BLLClientPc.clientpcname = clientpc.clientpcname;
+                    _BLLClientPc.DB_STATUS = clientpc.DB_STATUS;
+                    _BLLClientPc.HEIGHT =clientpc.HEIGHT;
+                    _BLLClientPc.WIDTH = clientpc.WIDTH;
+                    _BLLClientPc.EXE_PATH = clientpc.EXE_PATH;
+                    _BLLClientPc.AUDIO_DEVICE=clientpc.AUDIO_DEVICE;
+                    _BLLClientPc.VIDEO_DEVICE = clientpc.VIDEO_DEVICE;
                     string result = _BLLClientPc.AddClientPC();
                     CommonClass.CreateErrorLog(AppDomain.CurrentDomain.RelativeSearchPath.Substring(0, AppDomain.CurrentDomain.RelativeSearchPath.LastIndexOf("\\") + 1), (result).ToString(), System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.ToString());
                     string json = serializer.Serialize(result);
@@ -70,13 +70,13 @@ namespace apiSmartLanvetia.Controllers
         }
        
         [Route("AddClientPCusage")]
-        public IHttpActionResult PostaddclientpcUsage([FromBody]BLLPC_DETAILS clientname)
+        public IHttpActionResult PostaddclientpcUsage([FromBody]BLLPC_DETAILS pcdetails)
         {
             try
             {
                 if (CommonClass.ValidateHeader(Request.Headers))
                 {
-                    int result = clientname.AddClientPCUsage();
+                    int result = pcdetails.AddClientPCUsage();
                     string json = serializer.Serialize(result);
                     json = CommonClass.Encrypt(json);
                     if (Convert.ToInt32(result) > 0)
@@ -103,12 +103,12 @@ namespace apiSmartLanvetia.Controllers
 
         }
         [Route("updatechecksum")]
-        public IHttpActionResult PostUpdatereceptiondesckchecksum([FromBody]BLLReseptionDesck clientname)
+        public IHttpActionResult PostUpdatereceptiondesckchecksum([FromBody]BLLReseptionDesck checksum)
         {
             if (CommonClass.ValidateHeader(Request.Headers))
             {
-                clientname.clientpcname = CommonClass.Decrypt(clientname.clientpcname);
-                string result = clientname.UpdateChecksum();
+                checksum.clientpcname = CommonClass.Decrypt(checksum.clientpcname);
+                string result = checksum.UpdateChecksum();
                 string json = serializer.Serialize(result);
                 json = CommonClass.Encrypt(json);
                 if (Convert.ToInt32(result) > 0)
@@ -128,23 +128,23 @@ namespace apiSmartLanvetia.Controllers
         }
        
         [Route("InsertQueueDetails")]
-        public IHttpActionResult PostInsertQueueDetails(BLLQueuedetails _BLLQueuedetails)
+        public IHttpActionResult PostInsertQueueDetails(BLLQueuedetails queuedetails)
         {
             try
             {
                 if (CommonClass.ValidateHeader(Request.Headers))
                 {
-                    _BLLQueuedetails.SECURITYCODE = CommonClass.Decrypt(_BLLQueuedetails.SECURITYCODE);
-                    _BLLQueuedetails.cLIENT_PCNAME = CommonClass.Decrypt(_BLLQueuedetails.cLIENT_PCNAME);
-                    _BLLQueuedetails.cREATE_DATE = CommonClass.Decrypt(_BLLQueuedetails.cREATE_DATE);
-                    _BLLQueuedetails.eND_TIME = CommonClass.Decrypt(_BLLQueuedetails.eND_TIME);
-                    _BLLQueuedetails.PC_LOGIN_NAME = CommonClass.Decrypt(_BLLQueuedetails.PC_LOGIN_NAME);
-                    _BLLQueuedetails.REF_QUEUE_ID = CommonClass.Decrypt(_BLLQueuedetails.REF_QUEUE_ID);
-                    _BLLQueuedetails.sTART_TIME = CommonClass.Decrypt(_BLLQueuedetails.sTART_TIME);
-                    _BLLQueuedetails.sTATUS = CommonClass.Decrypt(_BLLQueuedetails.sTATUS);
-                    _BLLQueuedetails.SR_STATUS = CommonClass.Decrypt(_BLLQueuedetails.SR_STATUS);
-                    _BLLQueuedetails.XMLRefrence = CommonClass.Decrypt(_BLLQueuedetails.XMLRefrence);
-                  string result = _BLLQueuedetails.InsertQueueDetails();
+                    queuedetails.SECURITYCODE = CommonClass.Decrypt(queuedetails.SECURITYCODE);
+                    queuedetails.cLIENT_PCNAME = CommonClass.Decrypt(queuedetails.cLIENT_PCNAME);
+                    queuedetails.cREATE_DATE = CommonClass.Decrypt(queuedetails.cREATE_DATE);
+                    queuedetails.eND_TIME = CommonClass.Decrypt(queuedetails.eND_TIME);
+                    queuedetails.PC_LOGIN_NAME = CommonClass.Decrypt(queuedetails.PC_LOGIN_NAME);
+                    queuedetails.REF_QUEUE_ID = CommonClass.Decrypt(queuedetails.REF_QUEUE_ID);
+                    queuedetails.sTART_TIME = CommonClass.Decrypt(queuedetails.sTART_TIME);
+                    queuedetails.sTATUS = CommonClass.Decrypt(queuedetails.sTATUS);
+                    queuedetails.SR_STATUS = CommonClass.Decrypt(queuedetails.SR_STATUS);
+                    queuedetails.XMLRefrence = CommonClass.Decrypt(queuedetails.XMLRefrence);
+                  string result = queuedetails.InsertQueueDetails();
                     string json = serializer.Serialize(result);
                     json = CommonClass.Encrypt(json);
                     if (Convert.ToInt32(result) > 0)
@@ -235,12 +235,12 @@ namespace apiSmartLanvetia.Controllers
 
         }
          [Route("InsertErrorLog")]
-        public IHttpActionResult PostInsertErrorLog(List<BLLErrorLog> objviolation)
+        public IHttpActionResult PostInsertErrorLog(List<BLLErrorLog> errorlogs)
         {
             BLLErrorLog bll = new BLLErrorLog();
             if (CommonClass.ValidateHeader(Request.Headers))
             {
-                bll._list = objviolation;
+                bll._list = errorlogs;
                 string result = bll.InsertErrorLog();
                 string json = serializer.Serialize(result);
                 json = CommonClass.Encrypt(json);

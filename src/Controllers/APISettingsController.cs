@@ -107,15 +107,15 @@ namespace apiSmartLanvetia.Controllers
 
         }
         [Route("sendftpstatus")]
-        public IHttpActionResult Postsendftpstatus([FromBody]List<BLLFTPStatus> clientname)
+        public IHttpActionResult Postsendftpstatus([FromBody]List<BLLFTPStatus> ftpstatuses)
         {
             try
             {
-                BLLFTPStatus objfpt = new BLLFTPStatus();
+                BLLFTPStatus objftpstatus = new BLLFTPStatus();
                 if (CommonClass.ValidateHeader(Request.Headers))
                 {
-                    objfpt._LIST = clientname;
-                    int result = objfpt.sendftpstatus();
+                    objftpstatus._LIST = ftpstatuses;
+                    int result = objftpstatus.sendftpstatus();
                     string json = serializer.Serialize(result);
                     json = CommonClass.Encrypt(json);
                     if (Convert.ToInt32(result) > 0)
