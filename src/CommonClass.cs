@@ -201,7 +201,7 @@ namespace apiSmartLanvetia
             var now = DateTime.Now.Year.ToString() + DateTime.Now.Month.ToString() + DateTime.Now.Day.ToString() + DateTime.Now.Hour.ToString()
           + DateTime.Now.Minute.ToString() + DateTime.Now.Second.ToString() + DateTime.Now.Millisecond.ToString();
             fileType = fileType == "" ? "png" : fileType;
-            var fname = now.ToString() + "_" + strfilename + "." + fileType;
+            var fname = now + "_" + strfilename + "." + fileType;
 
             var nameFolder = System.Configuration.ConfigurationManager.AppSettings["foldernam"].ToString();
             _fname = nameFolder + "/" + todaydate +"/" + objSettings.SECURITYCODE + "/";
@@ -224,7 +224,7 @@ namespace apiSmartLanvetia
                 }
                 if (_ftp.Upload(new MemoryStream(imageBytes), fname) == 1)
                 {
-                    fname = todaydate  +"\\"+ objSettings.SECURITYCODE + "\\" + now.ToString() + "_" + strfilename + "." + fileType;
+                    fname = todaydate  +"\\"+ objSettings.SECURITYCODE + "\\" + now + "_" + strfilename + "." + fileType;
 
                 }
                 else
@@ -256,7 +256,7 @@ namespace apiSmartLanvetia
                + DateTime.Now.Minute.ToString() + DateTime.Now.Second.ToString() + DateTime.Now.Millisecond.ToString();
                 fileType = fileType == "" ? "png" : fileType;
 
-                _fname= now.ToString() + "_" + strfilename + "." + fileType;
+                _fname= now + "_" + strfilename + "." + fileType;
 
                 string dayFolder = _fpath + "\\" + todaydate;
                 string codeFolder = dayFolder + "\\" + SECURITYCODE;
@@ -291,7 +291,7 @@ namespace apiSmartLanvetia
                     }
 
                     _fname = "";
-                    _fname = todaydate + "\\" + SECURITYCODE + "\\" + now.ToString() + "_" + strfilename + "." + fileType;
+                    _fname = todaydate + "\\" + SECURITYCODE + "\\" + now + "_" + strfilename + "." + fileType;
 
                 }
                 catch (Exception ex)

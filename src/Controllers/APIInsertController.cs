@@ -17,7 +17,7 @@ namespace apiSmartLanvetia.Controllers
         private BLLReseptionDesck _BLLReseptionDesck = new BLLReseptionDesck();
         private BLLQueuedetails _BLLQueuedetails = new BLLQueuedetails();
         private BLLMediaLogs _BLLMediaLogs = new BLLMediaLogs();
-        System.Web.Script.Serialization.JavaScriptSerializer serializer = new System.Web.Script.Serialization.JavaScriptSerializer();
+        JavaScriptSerializer serializer = new JavaScriptSerializer();
         #endregion 
         
         #region METHODS
@@ -43,7 +43,7 @@ namespace apiSmartLanvetia.Controllers
                     _BLLClientPc.AUDIO_DEVICE=clientpc.AUDIO_DEVICE;
                     _BLLClientPc.VIDEO_DEVICE = clientpc.VIDEO_DEVICE;
                     string result = _BLLClientPc.AddClientPC();
-                    CommonClass.CreateErrorLog(AppDomain.CurrentDomain.RelativeSearchPath.Substring(0, AppDomain.CurrentDomain.RelativeSearchPath.LastIndexOf("\\") + 1), (result).ToString(), System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.ToString());
+                    CommonClass.CreateErrorLog(AppDomain.CurrentDomain.RelativeSearchPath.Substring(0, AppDomain.CurrentDomain.RelativeSearchPath.LastIndexOf("\\") + 1), result, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.ToString());
                     string json = serializer.Serialize(result);
                     json = CommonClass.Encrypt(json);
                     if (Convert.ToInt32(result) > 0)
@@ -79,7 +79,7 @@ namespace apiSmartLanvetia.Controllers
                     int result = pcdetails.AddClientPCUsage();
                     string json = serializer.Serialize(result);
                     json = CommonClass.Encrypt(json);
-                    if (Convert.ToInt32(result) > 0)
+                    if (result > 0)
                     {
                         return Json(new { data = json, status = CommonClass.success_msg });
                     }

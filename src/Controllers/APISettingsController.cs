@@ -15,7 +15,7 @@ namespace apiSmartLanvetia.Controllers
     {
         #region Property and Variables
         BLLAppsettings _BLLAppsettings = new BLLAppsettings();
-        System.Web.Script.Serialization.JavaScriptSerializer serializer = new System.Web.Script.Serialization.JavaScriptSerializer();
+        JavaScriptSerializer serializer = new JavaScriptSerializer();
         #endregion
 
 
@@ -81,7 +81,7 @@ namespace apiSmartLanvetia.Controllers
                     int result = clientname.isftpuploadready();
                     string json = serializer.Serialize(result);
                     json = CommonClass.Encrypt(json);
-                    if (Convert.ToInt32(result) > 0)
+                    if (result > 0)
                     {
                         return Json(new { data = json, status = CommonClass.success_msg });
                     }
@@ -118,7 +118,7 @@ namespace apiSmartLanvetia.Controllers
                     int result = objftpstatus.sendftpstatus();
                     string json = serializer.Serialize(result);
                     json = CommonClass.Encrypt(json);
-                    if (Convert.ToInt32(result) > 0)
+                    if (result > 0)
                     {
                         return Json(new { data = json, status = CommonClass.success_msg });
                     }
