@@ -31,7 +31,7 @@ namespace apiSmartLanvetia
             {
                 strPath = strPath + @"\Log";
 
-                if (!strPath.EndsWith(@"\)"))
+                if (!strPath.EndsWith(@"\"))
                     strPath = strPath + @"\";
                 StringBuilder strErrMesg = new StringBuilder();
                 strErrMesg.Append("[");
@@ -130,8 +130,8 @@ namespace apiSmartLanvetia
 
         public static string strSmartEncrypt(string strPlainTxt, string strPass)
         {
-            //BaseKey
-            string strBase = "PLACEHOLDER_IV16";
+            //IV
+            string strIV = "PLACEHOLDER_IV16";
             //PassIterate
             int PassIterate = 3;
             //KeySize
@@ -139,12 +139,12 @@ namespace apiSmartLanvetia
             //SaltBase
             string strSaltBase = "SALT_PLACEHOLDER";
 
-            var bytBase = Encoding.UTF8.GetBytes(strBase);
+            var bytIV = Encoding.UTF8.GetBytes(strIV);
             var bytSalt = Encoding.UTF8.GetBytes(strSaltBase);
             var plainText = Encoding.UTF8.GetBytes(strPlainTxt);
             var keyv = new Rfc2898DeriveBytes(strPass, bytSalt, PassIterate);
             var key = keyv.GetBytes(KeySize / 8);
-            ICryptoTransform encryptor = new RijndaelManaged { Mode = CipherMode.CBC }.CreateEncryptor(key, bytBase);
+            ICryptoTransform encryptor = new RijndaelManaged { Mode = CipherMode.CBC }.CreateEncryptor(key, bytIV);
             byte[] cipherTextBytes;
             using (var memoryStream = new MemoryStream())
             {
@@ -162,8 +162,8 @@ namespace apiSmartLanvetia
         public static string strSmartDecrypt(string strCipherTxt, string strPass)
         {
 
-            //BaseKey
-            string strBase = "PLACEHOLDER_IV16";
+            //IV
+            string strIV = "PLACEHOLDER_IV16";
             //PassIterate
             int PassIterate = 3;
             //KeySize
@@ -172,12 +172,12 @@ namespace apiSmartLanvetia
             string strSaltBase = "SALT_PLACEHOLDER";
 
 
-            var bytBase = Encoding.UTF8.GetBytes(strBase);
+            var bytIV = Encoding.UTF8.GetBytes(strIV);
             var bytSalt = Encoding.UTF8.GetBytes(strSaltBase);
             var cipherTextBytes = Convert.FromBase64String(strCipherTxt);
             var keyv = new Rfc2898DeriveBytes(strPass, bytSalt, PassIterate);
             var key = keyv.GetBytes(KeySize / 8);
-            ICryptoTransform decryptor = new RijndaelManaged { Mode = CipherMode.CBC }.CreateDecryptor(key, bytBase);
+            ICryptoTransform decryptor = new RijndaelManaged { Mode = CipherMode.CBC }.CreateDecryptor(key, bytIV);
             var memoryStream = new MemoryStream(cipherTextBytes);
             var cryptoStream = new CryptoStream(memoryStream, decryptor, CryptoStreamMode.Read);
             var plainText = new byte[cipherTextBytes.Length + 1];

@@ -20,7 +20,6 @@ namespace apiSmartLanvetia.Models.BLL
         public string VALUE { set; get; }
        
         public string clientpcname { get; set; }
-        #region New params
         public string REF_INNER_ID { get; set; }
 
         public string RESP_LOGIN_ID { get; set; }
@@ -67,7 +66,5 @@ namespace apiSmartLanvetia.Models.BLL
             }
             return result;
         }
-
-        #endregion
     }
 }
